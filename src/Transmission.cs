@@ -1,0 +1,111 @@
+using UnityEngine;
+
+/// <summary>
+/// Gear lever near the right edge; moveUp picks which of the two textures is drawn.
+/// </summary>
+public class Transmission : Control {
+	
+	public enum ButtonState{ Normal, Down, Stay, Up }
+	public bool show = true;
+
+	public Texture2D buttonTexture1;
+	public Texture2D buttonTexture2;
+	public bool enableMultiTouch,moveUp;
+	public float ButtonSize,OffSet, BottomPadding;
+	public ButtonState buttonState;
+	private int tmp=0;
+	private bool HovOff=false;
+	protected override void  Start ()
+	{
+		base.Start ();
+		// Calculate the control rect with some math: 
+		
+		float x, h;
+		float w = Screen.height*ButtonSize*0.8f;
+		float y = Screen.height*ButtonSize*1.5f;
+		// The right edge sits OffSet times screen height from the screen's right side. At 1920 by
+		// 1080, OffSet 0.1 and ButtonSize 0.2: w is 172.8 and x is 1920 - 108 - 172.8 = 1639.2.
+		x = Screen.width-Screen.height * OffSet-w;
+		
+		h = Screen.height - y- Screen.height * BottomPadding;
+		ControlRect = new Rect(x, h, w, y);
+		moveUp = true;
+		tmp = 0;
+	}
+	
+	protected override void Update (){
+	// While time is stopped, neither the state nor tmp advances.
+	if (Time.timeScale > 0) {
+			base.Update ();
+
+			switch (mouseState) {
+			case MouseState.Out:
+					CheckTouches ();
+					break;
+			case MouseState.Hover:
+					CheckTouches ();
+					break;
+			case MouseState.Down:
+					buttonState = ButtonState.Down;
+					break;
+			case MouseState.Up:
+					buttonState = ButtonState.Up;
+					break;
+			case MouseState.Stay:
+					buttonState = ButtonState.Stay;
+					break;
+			}
+
+		// tmp counts frames spent outside Stay. The first Stay frame after more than five such
+		// frames flips moveUp and resets tmp, so a held press flips only once.
+		if (buttonState == ButtonState.Stay) {
+
+			if (tmp > 5) {
+				tmp = 0;
+				moveUp = !moveUp;
+			}
+
+		} else {
+			tmp++;
+		}
+		
+		}
+	}
+
+	void CheckTouches ()
+	{
+		
+		if(hasTouches){
+			if(enableMultiTouch)
+			{
+				for (int i = 0; i < touches.Count; i ++) {
+					// Simple way:
+					if(touches[i].phase == TouchPhase.Began)
+						buttonState = ButtonState.Down;
+					else
+						buttonState = ButtonState.Stay;		 
+				}
+			}
+			else
+			{
+				if(GetTouch(0).phase == TouchPhase.Began)
+					buttonState = ButtonState.Down;
+				else
+					buttonState = ButtonState.Stay;
+			}
+		}else{
+			buttonState = ButtonState.Up;
+		}
+	}
+	void OnGUI(){
+	if (Time.timeScale > 0) {
+		if (moveUp) 
+		{
+			GUI.DrawTexture(ControlRect,buttonTexture1);
+		} else  
+		{
+			GUI.DrawTexture(ControlRect,buttonTexture2);
+		}
+		}
+	}
+}
