@@ -76,13 +76,13 @@ public class ai_bot : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// x of -1 fires from vectorbl and 1 from vectorbr. Any other x, or any state but Gameing, does
+	/// x of -1 fires from vectorbl and 1 from vectorbr. Any other x, or any state but Play, does
 	/// nothing. Each shot is pushed along the muzzle point minus its vectorbc point, times
 	/// bulspeed.
 	/// </summary>
 	public void  Fire ( int x  ){
 		
-		if (GM.gameState == GameManager.GameState.Gameing)
+		if (GM.gameState == GameManager.GameState.Play)
 		{
 			if (x == -1)
 			{

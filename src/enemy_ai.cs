@@ -76,7 +76,7 @@ public class enemy_ai : MonoBehaviour {
 	
 	public void  Fire ( int x  ){
 		
-		if (GM.gameState == GameManager.GameState.Gameing)
+		if (GM.gameState == GameManager.GameState.Play)
 		{
 			
 			if (x == -1)
