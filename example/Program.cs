@@ -1,5 +1,5 @@
-// The example: it does the engine's part for the game's scripts. It registers the scenes "menu"
-// and "game", built here in code with plain values and blank sprites, loads "menu",
+// The example: it does the engine's part for the game's scripts. It registers the scenes "menu",
+// "game" and "controls", built here in code with plain values and blank sprites, loads "menu",
 // then runs the commands typed on standard input, one a line, and prints what the scripts log.
 using System;
 using System.Globalization;
@@ -26,6 +26,7 @@ public static class Example
 	{
 		Engine.Scene ("menu", Menu);
 		Engine.Scene ("game", Game);
+		Engine.Scene ("controls", Controls);
 	}
 
 	public static void Run (string line)
@@ -289,5 +290,37 @@ public static class Example
 		wheel.maxAngle = 90;
 		wheel.wheelSize = 0.4f;
 		wheel.BottomPadding = 0.1f;
+	}
+
+	/// <summary>
+	/// One of each control, apart on the screen, over the full-screen DeltaView and OrbitView, which
+	/// sort last (World) and in that order.
+	/// </summary>
+	static void Controls ()
+	{
+		Make ("TouchController").AddComponent<TouchController> ();
+		Make ("ButtonControl").AddComponent<ButtonControl> ();
+		Make ("RepeatButtonControl").AddComponent<RepeatButtonControl> ().ControlRect = new Rect (250, 0, 200, 200);
+		Make ("SmartButton").AddComponent<SmartButton> ().ControlRect = new Rect (500, 0, 200, 200);
+		Slider slider = Make ("Slider").AddComponent<Slider> ();
+		slider.ControlRect = new Rect (750, 0, 400, 100);
+		slider.maxValue = 10;
+		slider.orientation = Slider.Orientation.Horizontal;
+		JoystickControl joystick = Make ("JoystickControl").AddComponent<JoystickControl> ();
+		joystick.joyCenter = new Vector2 (0.2f, 0.5f);
+		joystick.radius = 0.1f;
+		Place (Make ("PedalLeft").AddComponent<PedalLeft> (), 0.1f);
+		Place (Make ("PedalRight").AddComponent<PedalRight> (), 0.4f);
+		Place (Make ("Transmission").AddComponent<Transmission> (), 0.5f);
+		Wheel (Make ("WheelControl"));
+		DeltaView delta = Make ("DeltaView").AddComponent<DeltaView> ();
+		delta.state = Control.ControlState.World;
+		delta.sense = 1;
+		OrbitView orbit = Make ("OrbitView").AddComponent<OrbitView> ();
+		orbit.state = Control.ControlState.World;
+		orbit.target = Make ("Target").transform;
+		orbit.xSpeed = orbit.ySpeed = 10;
+		orbit.yMinLimit = -20;
+		orbit.yMaxLimit = 80;
 	}
 }

@@ -8,6 +8,7 @@ public class ButtonControl : Control
 	
 	protected override void Start()
 	{		
+		base.Start();
 		ControlRect = new Rect(0, 0, 200, 200);
 	}	
 	

@@ -66,6 +66,7 @@ public class Control : MonoBehaviour
 	protected virtual void Update()
 	{		
 		UpdateTouches();
+		UpdateMouse();
 	}
 
 
