@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy ship with no movement of its own. While Fireleft is set it fires both broadsides every 41
-/// frames, and it sinks at zero health.
+/// Enemy ship with no movement of its own. While Fireleft is set and health is left it fires both
+/// broadsides every 41 frames, and it sinks at zero health.
 /// </summary>
 public class enemy_ai : MonoBehaviour {
 	public int health;
@@ -149,7 +149,7 @@ public class enemy_ai : MonoBehaviour {
 		i--;
 		// i keeps falling while Fireleft is false, so a target entering range usually draws an
 		// immediate volley.
-		if (Fireleft&& i <0) 
+		if (health > 0&& Fireleft&& i <0) 
 		{	
 			i =40;
 			// Both sides fire, whatever side the flag's name suggests.

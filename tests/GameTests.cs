@@ -237,6 +237,10 @@ public class GameTests
 		Shot ("PlayerBullet", fort.transform.position);
 		Run ("frames 1");
 		Assert.Equal (40, fort.health);
+		fort.health = 0;
+		Run ("frames 50");
+		Assert.True (fort.Fireleft);
+		Assert.Equal (6, Count ("EnemyBullet(Clone)"));
 	}
 
 	[Fact]
