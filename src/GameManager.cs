@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
@@ -30,8 +29,6 @@ public class GameManager : MonoBehaviour
 	public PlayerData playerInfo;
 	public bool move=false;
 	public Sprite[] star;
-
-	private static Dictionary<string, int> gq;
 
 	private void Start ()
 	{	
