@@ -19,17 +19,17 @@ public class PedalLeft : Control {
 		base.Start ();
 		// Calculate the control rect with some math: 
 		
-		float x, h;
+		float x, y;
 		// Width and height both scale with screen height, so the pedal stays square on any aspect
 		// ratio. ButtonSize 0.2 on a 1080-pixel-high screen gives 216 by 216.
 		float w = Screen.height * ButtonSize;
-		float y = Screen.height * ButtonSize;
+		float h = Screen.height * ButtonSize;
 		x = Screen.height * OffSet;
 		
 		// GUI y grows downwards, so this top edge leaves BottomPadding of screen height below the
 		// pedal.
-		h = Screen.height - y- Screen.height * BottomPadding;
-		ControlRect = new Rect(x, h, w, y);
+		y = Screen.height - h- Screen.height * BottomPadding;
+		ControlRect = new Rect(x, y, w, h);
 	}
 	
 	protected override void Update (){

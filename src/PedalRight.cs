@@ -17,16 +17,16 @@ public class PedalRight : Control {
 		base.Start ();
 		// Calculate the control rect with some math: 
 
-		float x, h;
+		float x, y;
 		// Width is 0.75 and height 1.5 of ButtonSize times screen height. ButtonSize 0.2 at 1080
 		// pixels high gives 162 by 324.
 		float w = Screen.height * ButtonSize*0.75f;
-		float y = Screen.height * ButtonSize*1.5f;
+		float h = Screen.height * ButtonSize*1.5f;
 		x = Screen.height * OffSet;
 		
 		// Top edge in GUI space (y down), leaving BottomPadding of screen height below the pedal.
-		h = Screen.height - y- Screen.height * BottomPadding;
-		ControlRect = new Rect(x, h, w, y);
+		y = Screen.height - h- Screen.height * BottomPadding;
+		ControlRect = new Rect(x, y, w, h);
 	}
 	
 	protected override void Update (){

@@ -20,15 +20,15 @@ public class Transmission : Control {
 		base.Start ();
 		// Calculate the control rect with some math: 
 		
-		float x, h;
+		float x, y;
 		float w = Screen.height*ButtonSize*0.8f;
-		float y = Screen.height*ButtonSize*1.5f;
+		float h = Screen.height*ButtonSize*1.5f;
 		// The right edge sits OffSet times screen height from the screen's right side. At 1920 by
 		// 1080, OffSet 0.1 and ButtonSize 0.2: w is 172.8 and x is 1920 - 108 - 172.8 = 1639.2.
 		x = Screen.width-Screen.height * OffSet-w;
 		
-		h = Screen.height - y- Screen.height * BottomPadding;
-		ControlRect = new Rect(x, h, w, y);
+		y = Screen.height - h- Screen.height * BottomPadding;
+		ControlRect = new Rect(x, y, w, h);
 		moveUp = true;
 		tmp = 0;
 	}

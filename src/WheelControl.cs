@@ -27,15 +27,15 @@ public class WheelControl : Control {
 	{
 		base.Start ();
 		
-		float x, h;
+		float x, y;
 		// Height is 0.91 of width. At 1080 pixels high with wheelSize 0.4, that is 432 by 393.12.
 		float w = Screen.height * wheelSize;
-		float y = Screen.height * wheelSize* 0.91f;
+		float h = Screen.height * wheelSize* 0.91f;
 		// Leaves 0.2 of the wheel's width between its right edge and the screen edge.
 		x = Screen.width-w*1.2f;
 		
-		h = Screen.height - y- Screen.height * BottomPadding;
-		ControlRect = new Rect(x, h, w, y);
+		y = Screen.height - h- Screen.height * BottomPadding;
+		ControlRect = new Rect(x, y, w, h);
 	}
 
 	protected override void Update() {
