@@ -13,7 +13,7 @@ public class Transmission : Control {
 	public bool enableMultiTouch,moveUp;
 	public float ButtonSize,OffSet, BottomPadding;
 	public ButtonState buttonState;
-	private int tmp=0;
+	private int framesOutsideStay=0;
 	private bool HovOff=false;
 	protected override void  Start ()
 	{
@@ -30,11 +30,11 @@ public class Transmission : Control {
 		y = Screen.height - h- Screen.height * BottomPadding;
 		ControlRect = new Rect(x, y, w, h);
 		moveUp = true;
-		tmp = 0;
+		framesOutsideStay = 0;
 	}
 	
 	protected override void Update (){
-	// While time is stopped, neither the state nor tmp advances.
+	// While time is stopped, neither the state nor framesOutsideStay advances.
 	if (Time.timeScale > 0) {
 			base.Update ();
 
@@ -56,17 +56,17 @@ public class Transmission : Control {
 					break;
 			}
 
-		// tmp counts frames spent outside Stay. The first Stay frame after more than five such
-		// frames flips moveUp and resets tmp, so a held press flips only once.
+		// The first Stay frame after more than five frames outside Stay flips moveUp and resets the
+		// count, so a held press flips only once.
 		if (buttonState == ButtonState.Stay) {
 
-			if (tmp > 5) {
-				tmp = 0;
+			if (framesOutsideStay > 5) {
+				framesOutsideStay = 0;
 				moveUp = !moveUp;
 			}
 
 		} else {
-			tmp++;
+			framesOutsideStay++;
 		}
 		
 		}
