@@ -66,7 +66,7 @@ public class ai_bot : MonoBehaviour {
 	private float cntwin = 0.2f;
 	public bool Fireleft;
 	public bool Fireright;
-	private int i;
+	private int fireCountdown;
 	
 	void  Start (){
 		GM = GameObject.Find ("GameManager").GetComponent<GameManager>();
@@ -150,7 +150,7 @@ public class ai_bot : MonoBehaviour {
 	}
 	
 	void  Update (){
-		i--;
+		fireCountdown--;
 		if (health > 0) 
 		{
 
@@ -159,9 +159,9 @@ public class ai_bot : MonoBehaviour {
 			this.gameObject.transform.Translate(Vector3.forward);
 			// LookAt turns fully to the waypoint in one frame.
 			this.gameObject.transform.LookAt(currWP);
-			if(i <0)
+			if(fireCountdown <0)
 			{
-				i=40;
+				fireCountdown=40;
 				if(Fireleft)
 				{
 					Fire(-1);

@@ -64,7 +64,7 @@ public class enemy_ai : MonoBehaviour {
 	private float cntwin = 0.2f;
 	
 	public bool Fireleft;
-	private int i;
+	private int fireCountdown;
 	
 	void  Start (){
 		
@@ -146,12 +146,12 @@ public class enemy_ai : MonoBehaviour {
 	}
 	
 	void Update(){
-		i--;
-		// i keeps falling while Fireleft is false, so a target entering range usually draws an
-		// immediate volley.
-		if (health > 0&& Fireleft&& i <0) 
+		fireCountdown--;
+		// The countdown keeps falling while Fireleft is false, so a target entering range usually
+		// draws an immediate volley.
+		if (health > 0&& Fireleft&& fireCountdown <0) 
 		{	
-			i =40;
+			fireCountdown =40;
 			// Both sides fire, whatever side the flag's name suggests.
 			Fire(1);
 			Fire (-1);
